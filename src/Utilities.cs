@@ -83,8 +83,7 @@ namespace YYTools
                         byteList.Add(Convert.ToByte(item, 16));
                     }
 
-                    finalText = encoding.GetString(byteList.ToArray());
-                    break;
+                    return encoding.GetString(byteList.ToArray());
 
                 // Hex bytes are not zero-padded, e.g. newline yields "A" rather than "0A".
                 case SendMode.Hex:

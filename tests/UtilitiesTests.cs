@@ -23,7 +23,7 @@ namespace YYTools
         public void ToSpecifiedTextConvertsBetweenTextAndHex()
         {
             Assert.Equal("48 69 A", Utilities.ToSpecifiedText("Hi\n", SendMode.Hex, Encoding.ASCII));
-            Assert.Equal("Hi", Utilities.ToSpecifiedText("48 69", SendMode.Character, Encoding.ASCII));
+            Assert.Equal("AT\r\n", Utilities.ToSpecifiedText("41 54 0D 0A", SendMode.Character, Encoding.ASCII));
             Assert.Throws<FormatException>(() => Utilities.ToSpecifiedText("4G", SendMode.Character, Encoding.ASCII));
             Assert.Throws<OverflowException>(() => Utilities.ToSpecifiedText("100", SendMode.Character, Encoding.ASCII));
         }
